@@ -1,0 +1,71 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Security.Cryptography;
+using Sedge.Core.web;
+
+namespace Sedge.Core.Execution
+{
+    public class DoUpload
+    {
+        readonly LoggerLogicMain _objProxy = new LoggerLogicMain();
+
+        public void UploadFileInChunks(string filename, BackgroundWorker worker)
+        {
+            // Grab the filename from the passed down filename
+            var strFile = Path.GetFileName(filename);
+
+            // Open the passed down file
+            var objInFile = new FileInfo(filename);
+
+            // Get length
+            var numBytes = objInFile.Length;
+
+            var fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
+            // Create a BinaryReader 
+            var br = new BinaryReader(fs);
+
+            // Read the file as binary into the earlier declared--now populated--data byte array
+            var data = br.ReadBytes((int)numBytes);
+
+            // Close
+            br.Close();
+            fs.Close();
+            fs.Dispose();
+            DoTheUpload(data, strFile, worker);
+        }
+
+        private void DoTheUpload(byte[] data, string strFile, BackgroundWorker worker)
+        {
+            const double chunkSize = 102400; // 100 Kb chunks (adjust this to your own preference)
+            // 250000 bytes gives 3 chunks (2.44 rounded up) and a remainder of 45200 bytes.
+            var numberOfChunks = Math.Ceiling(data.Length / chunkSize);
+            var remainder = data.Length % chunkSize;
+            MemoryStream stream = new MemoryStream(data);
+            int progress = 0;
+
+            // The chunk index counts down, so index 0 is always the remainder chunk.
+            for (double i = numberOfChunks; i >= 0; i--)
+            {
+                // The percentage is chunks handled so far divided by numberOfChunks.
+                worker.ReportProgress((int)((progress++ / numberOfChunks) * 100), "Uploading file to our server...");
+                var cs = (i == 0) ? remainder : chunkSize;
+                byte[] chunk = new byte[(int)cs];
+                for (int j = 0; j < cs; j++)
+                {
+                    int n = stream.ReadByte();
+                    chunk[j] = (byte)n;
+                }
+
+                // Generate the MD5 Checksum
+                MD5 md5 = MD5.Create();
+                // A separate hash for each chunk lets the service check every chunk on its own.
+                byte[] hash = md5.ComputeHash(chunk);
+
+                // Pass the chunk
+                _objProxy.UploadZipFileInChunks(chunk, strFile, (int)i, hash);
+            }
+            stream.Close();
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using Sedge.Core.Configuration;
+using Sedge.Core.Extensions;
+using Sedge.UI.View;
+using Sedge.Core.Globalization.Locale;
+using Sedge.UI.ViewModel;
+
+namespace Sedge.UI.Controller
+{
+    /// <summary>
+    /// Controller for adding contacts.
+    /// </summary>
+    class AddFilesController : SimpleControllerBase<AddFilesView>
+    {
+        protected override AddFilesView CreateView()
+        {
+            // A new view model over Suite and Options is built for every view this controller
+            // creates.
+            return new AddFilesView(new AddFilesViewModel(Suite, Options));
+        }
+
+        protected override string GetControllerCaption()
+        {
+            // This controller uses the contacts caption from the localized strings as its title.
+            return Strings.ContactsCaption;
+        }
+    }
+}

@@ -1,0 +1,149 @@
+using System.ComponentModel;
+using Sedge.Core.App;
+using Sedge.Core.Configuration;
+using Sedge.Core.Execution;
+using Sedge.Core.FileSystemWrap.Utils;
+using Sedge.Core.Globalization.Locale;
+using Sedge.Core.Services;
+using Sedge.Core.Services.FileSystem;
+
+namespace Sedge.UI.ViewModel
+{
+    /// <summary>
+    /// Drives the report-building step: builds the report on one background worker and uploads the
+    /// zipped report on another, forwarding progress of each to the view through its own event.
+    /// </summary>
+    public class CollectViewModel
+    {
+        /// <summary>
+        /// The step value ranges up to StepsCount, which the view can use as the maximum of a
+        /// step-based progress bar.
+        /// </summary>
+        public delegate void ProgressEventHandler(int step, string state);
+        /// <summary>
+        /// The percentage follows the BackgroundWorker convention of 0 to 100.
+        /// </summary>
+        public delegate void ProgressEventHandlerUpload(int percentage, string state);
+
+        public event ProgressEventHandler ProgressEvent;
+        public event ProgressEventHandlerUpload ProgressEventUpload;
+
+        private readonly Suite _suite;
+        private readonly Options _options;
+        private readonly ReportGenerator _reportGenerator;
+        private readonly BackgroundWorker _backgroundWorker;
+        private readonly BackgroundWorker _backgroundWorkerUpload;
+
+        public string Notes
+        {
+            get
+            {
+                return _options.Notes();
+            }
+        }
+
+        public int StepsCount { get; set; }
+
+        public CollectViewModel(Suite suite, Options options)
+        {
+            _suite = suite;
+            _options = options;
+            _reportGenerator = new ReportGenerator(suite);
+            // Read once at construction, before any run starts, so the view can size its progress
+            // display ahead of the first ProgressEvent.
+            StepsCount = _reportGenerator.GetStepsCount();
+            // Cancellation is enabled only here, because Start hands CancelAsync to the view lock;
+            // the upload worker cannot be cancelled.
+            _backgroundWorker = new BackgroundWorker
+                                    {
+                                        WorkerReportsProgress = true,
+                                        WorkerSupportsCancellation = true
+                                    };
+            _backgroundWorker.DoWork += BackgroundWorker_DoWork;
+            _backgroundWorker.ProgressChanged += BackgroundWorker_ProgressChanged;
+            _backgroundWorker.RunWorkerCompleted += BackgroundWorker_RunWorkerCompleted;
+
+            _backgroundWorkerUpload = new BackgroundWorker
+                                          {
+                                              WorkerReportsProgress = true
+                                          };
+            _backgroundWorkerUpload.DoWork += BackgroundWorkerUploadDoWork;
+            _backgroundWorkerUpload.ProgressChanged += BackgroundWorkerUploadProgressChanged;
+            _backgroundWorkerUpload.RunWorkerCompleted += _backgroundWorkerUpload_RunWorkerCompleted;
+        }
+
+        private void _backgroundWorkerUpload_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            // The handler is raised on the UI thread, so subscribers may touch controls; 100 is
+            // sent even when the upload ended with an exception.
+            if (ProgressEventUpload != null)
+            {
+                ProgressEventUpload(100, "Done.");
+            }
+            // Balances a lock taken elsewhere before SendReport; the completion handler for the
+            // build worker never unlocks.
+            ViewManager.UnlockView();
+        }
+
+        private void BackgroundWorkerUploadProgressChanged(object sender, ProgressChangedEventArgs e)
+        {
+            if (ProgressEventUpload != null)
+            {
+                ProgressEventUpload(e.ProgressPercentage, (string)e.UserState);
+            }
+        }
+
+        private void BackgroundWorkerUploadDoWork(object sender, DoWorkEventArgs e)
+        {
+            var uploader = new DoUpload();
+            // The worker itself is passed in so the uploader can call ReportProgress with a
+            // percentage and a status string.
+            uploader.UploadFileInChunks(_suite.ZipFile, _backgroundWorkerUpload);
+        }
+
+        private void BackgroundWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        {
+            if (ProgressEvent != null)
+            {
+                // UserState is cast to string, so the generator must report progress only with
+                // string or null states.
+                ProgressEvent(e.ProgressPercentage, (string)e.UserState);
+            }
+        }
+
+        private void BackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            _reportGenerator.Run(_backgroundWorker);
+        }
+
+        private static void BackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+        }
+
+        public void Start()
+        {
+            // Lock the view before starting, so the view cannot start a second run; RunWorkerAsync
+            // throws if the worker is already busy.
+            ViewManager.LockView(_backgroundWorker.CancelAsync);
+            _backgroundWorker.RunWorkerAsync();
+        }
+
+        public void ViewReport()
+        {
+            WebHelper.ShowHtml(Path.Combine(_suite.WorkingFolder, "index.html"));
+        }
+
+        public void SendReport()
+        {
+            // Throws InvalidOperationException if an upload is still running.
+            _backgroundWorkerUpload.RunWorkerAsync();
+        }
+
+        public bool CanSendReport()
+        {
+            // No transport configured counts as sendable; otherwise the transport decides.
+            return _suite.Transport == null
+                || (_suite.Transport != null && _suite.Transport.CanSend(_suite));
+        }
+    }
+}
