@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Sedge.Core;
-using Sedge.Core.Utils;
 using Sedge.Core.App;
 using Sedge.Core.Globalization.Locale;
 using Sedge.Core.Exceptions;
@@ -26,7 +25,7 @@ namespace Sedge
 
             try {
                 Bootstrapper b = new Bootstrapper();
-                b.Run();
+                b.Run(null, out _);
             } catch( SedgeExceptionBase ex ) {
                 // Only core startup failures are shown; any other exception propagates out of
                 // Main.

@@ -36,6 +36,7 @@ namespace Sedge.Core.App
       // the options.
       var args = Environment.GetCommandLineArgs();
       var clParameters = ParseCommandLine(args.Skip(1));
+      ErrorHandler.Verbose = clParameters.Verbose;
       var appConfig = ParseAppConfig(Services.FileSystem.Path.GetDirectoryName(args[0]));
       // A host-supplied folder overrides the configured search folder and makes the default suite
       // "configuration.sedge" inside it.
@@ -78,6 +79,7 @@ namespace Sedge.Core.App
             suite.TempData[TempDataKeys.UserFilesKey] = list;
           }
         }
+        suite.UISource = Services.FileSystem.Path.Combine(Services.StartupFolder, Branding.DefaultUIAssembly);
         var runner = new ScheduleRunner(suite);
         runner.Run(clParameters.Silent);
       }

@@ -4,7 +4,6 @@ using System.Xml;
 using Sedge.Core.Configuration;
 using Sedge.Core.FileSystemWrap.Utils;
 using Sedge.Core.Globalization.Locale;
-using Services.FileSystem;
 
 namespace Sedge.Core.App {
 	public class SuiteFinder {
@@ -88,8 +87,8 @@ namespace Sedge.Core.App {
 
 		private static IDictionary<string, string> ThisProperties(string path) {
 			var predefProp = new Dictionary<string, string> {
-				{_thisFile, Path.GetFullPath(path)},
-				{_thisFolder, Path.GetDirectoryName(Path.GetFullPath(path))}
+				{_thisFile, Services.FileSystem.Path.GetFullPath(path)},
+				{_thisFolder, Services.FileSystem.Path.GetDirectoryName(Services.FileSystem.Path.GetFullPath(path))}
 			};
 			return predefProp;
 		}
@@ -102,7 +101,7 @@ namespace Sedge.Core.App {
 			var result = new string[] {};
 			if (!String.IsNullOrEmpty(path)) {
 				try {
-					string[] files = Directory.GetFiles(path, "*." + Branding.ConfigExt, allFolders ? System.IO.SearchOption.AllDirectories : System.IO.SearchOption.TopDirectoryOnly);
+					string[] files = Services.FileSystem.Directory.GetFiles(path, "*." + Branding.ConfigExt, allFolders ? System.IO.SearchOption.AllDirectories : System.IO.SearchOption.TopDirectoryOnly);
 					if (files.Length != 0) {
 						result = files;
 					}

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
 using Sedge.Core.App;
+using Sedge.Core.Configuration.Transport;
 using Sedge.Core.FileSystemWrap;
 using Sedge.Core.FileSystemWrap.Utils;
 using Sedge.Core.Globalization.Locale;
@@ -83,7 +85,7 @@ namespace Sedge.Core.Configuration
     /// <summary>
     /// Gets the list of applications for current Suite. 
     /// </summary>
-    public Dictionary<string, Application> Applications { get; private set; }
+    public List<ReportableObject> Applications { get; private set; }
 
     /// <summary>
     /// Gets the list of temporal data for current Suite. 
@@ -94,6 +96,55 @@ namespace Sedge.Core.Configuration
     /// Gets the source path.
     /// </summary>
     public string SourcePath { get; private set; }
+
+    /// <summary>
+    /// Gets or sets the folder where the suite file was found.
+    /// </summary>
+    public string RootFolder { get; set; }
+
+    /// <summary>
+    /// Gets the folder searched for partial suite files: the Setup option SearchPath, else empty.
+    /// </summary>
+    public string SearchPath
+    {
+      get { return Options.GetGeneralOption("SearchPath", "searchpath"); }
+    }
+
+    /// <summary>
+    /// Gets or sets the options of the Setup element.
+    /// </summary>
+    public Options Options { get; set; }
+
+    /// <summary>
+    /// Gets or sets the transport that sends the report; null when the suite names none.
+    /// </summary>
+    public ITransport Transport { get; set; }
+
+    /// <summary>
+    /// Gets or sets the application that the report is about.
+    /// </summary>
+    public ReportableObject SelectedApplication { get; set; }
+
+    /// <summary>
+    /// Gets the zip file of the report, beside its working folder.
+    /// </summary>
+    public string ZipFile
+    {
+      get { return WorkingFolder + ".zip"; }
+    }
+
+    /// <summary>
+    /// Gets the registry of the files that the report copies.
+    /// </summary>
+    public FilesRegistry FilesRegistry { get; private set; }
+
+    /// <summary>
+    /// Selects the application with the given caption; none when no application has it.
+    /// </summary>
+    public void SelectApplication(string caption)
+    {
+      SelectedApplication = Applications.FirstOrDefault(app => app.Caption == caption);
+    }
 
     /// <summary>
     /// Initializes a new instance of the <see cref="Suite"/> class.
@@ -107,10 +158,12 @@ namespace Sedge.Core.Configuration
       Reports = new List<Report.Report>();
       Sources = new List<Source>();
       Skins = new List<Skin>();
-      Applications = new Dictionary<string, Application>();
+      Applications = new List<ReportableObject>();
       // TempData passes values between steps under keys from TempDataKeys; values are stored as
       // object and cast by the reader.
       TempData = new Dictionary<string, object>();
+      Options = new Options(new Dictionary<string, string>());
+      FilesRegistry = new FilesRegistry(this);
     }
 
     /// <summary>
@@ -120,7 +173,7 @@ namespace Sedge.Core.Configuration
     public void SetPath(string path)
     {
       // Keeps only the directory: "C:\Suites\configuration.sedge" gives "C:\Suites".
-      SourcePath = FileSystem.Path.GetDirectoryName(path);
+      SourcePath = Services.FileSystem.Path.GetDirectoryName(path);
     }
   }
 }

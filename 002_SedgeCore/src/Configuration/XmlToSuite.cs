@@ -9,7 +9,6 @@ using Sedge.Core.Configuration.Transport;
 using Sedge.Core.Execution.ReportElements;
 using Sedge.Core.FileSystemWrap.Utils;
 using Sedge.Core.Globalization.Locale;
-using Services.FileSystem;
 
 namespace Sedge.Core.Configuration {
 
@@ -172,9 +171,9 @@ namespace Sedge.Core.Configuration {
 			bool result = true;
 
 			if (condition == IfFileExists) {
-				result = File.Exists(value);
+				result = Services.FileSystem.File.Exists(value);
 			} else if (condition == IfFolderExists) {
-				result = Directory.Exists(value);
+				result = Services.FileSystem.Directory.Exists(value);
 			} else if (condition == IfEmpty) {
 				result = String.IsNullOrEmpty(value);
 			}

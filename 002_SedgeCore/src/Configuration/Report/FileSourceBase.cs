@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Sedge.Core.Execution.ReportElements;
 using Sedge.Core.FileSystemWrap.Utils;
 using Sedge.Core.Globalization.Locale;
-using Services.FileSystem;
 
 namespace Sedge.Core.Configuration.Report {
 	/// <summary>
@@ -35,10 +34,10 @@ namespace Sedge.Core.Configuration.Report {
 			// e.g. C:\logs\*.txt searches C:\logs for *.txt, including subfolders when recursive.
 			if (_path.Contains("*")) {
 				// wildcard mode
-				string folder = Path.GetDirectoryName(_path);
-				string filename = Path.GetFileName(_path);
+				string folder = Services.FileSystem.Path.GetDirectoryName(_path);
+				string filename = Services.FileSystem.Path.GetFileName(_path);
 				try {
-					string[] wildFiles = Directory.GetFiles(folder, filename, _recursive ? System.IO.SearchOption.AllDirectories : System.IO.SearchOption.TopDirectoryOnly);
+					string[] wildFiles = Services.FileSystem.Directory.GetFiles(folder, filename, _recursive ? System.IO.SearchOption.AllDirectories : System.IO.SearchOption.TopDirectoryOnly);
 					files.AddRange(wildFiles);
 				} catch {
 					//ignore errors
