@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using Sedge.Core.App;
 using Sedge.Core.Configuration;
 using Sedge.Core.FileSystemWrap;
@@ -33,6 +34,13 @@ namespace Sedge.Core.Execution
       // Folders are created before any controller is initialized, so controllers receive the suite
       // with its folder paths set.
       PrepareSchedule();
+
+      // A silent run builds the report and shows no window.
+      if (silent)
+      {
+        new ReportGenerator(_suite).Run(new BackgroundWorker { WorkerReportsProgress = true });
+        return;
+      }
 
       // Controllers are created and initialized in the order of Steps, and the master controller
       // receives them in that order.
