@@ -1,0 +1,79 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Sedge.Core;
+using Sedge.Core.FileSystemWrap;
+
+namespace Sedge.Tests
+{
+  /// <summary>
+  /// Runs Sedge.exe the way the README's start command does, with HOME in a folder of the test's
+  /// own, and makes folders for the tests.
+  /// </summary>
+  public static class SedgeProgram
+  {
+    public static readonly string Root = FindRoot(AppDomain.CurrentDomain.BaseDirectory);
+    public static readonly string Folder = Path.Combine(Root, "001_Sedge", "bin", "Debug", "net48");
+    public static readonly string Stubs = Path.Combine(Root, "stubs", "bin");
+
+    static SedgeProgram()
+    {
+      Services.FileSystem = new FileSystem();
+      Services.StartupFolder = Folder;
+    }
+
+    private static string FindRoot(string folder)
+    {
+      return Directory.Exists(Path.Combine(folder, "001_Sedge")) ? folder : FindRoot(Path.GetDirectoryName(folder.TrimEnd('/')));
+    }
+
+    public static string NewFolder()
+    {
+      var folder = Path.Combine(Path.GetTempPath(), "sedge-tests", Guid.NewGuid().ToString("N"));
+      Directory.CreateDirectory(folder);
+      return folder;
+    }
+
+    public static Process Start(string exe, string home, params string[] args)
+    {
+      var info = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args))
+      {
+        UseShellExecute = false,
+        RedirectStandardOutput = true,
+        WorkingDirectory = home
+      };
+      info.EnvironmentVariables["HOME"] = home;
+      info.EnvironmentVariables["MONO_IOMAP"] = "all";
+      info.EnvironmentVariables["MONO_PATH"] = Stubs;
+      info.EnvironmentVariables["LD_LIBRARY_PATH"] = Stubs;
+      return Process.Start(info);
+    }
+
+    /// <summary>
+    /// Runs Sedge.exe to its end and gives what it printed.
+    /// </summary>
+    public static string Run(string home, params string[] args)
+    {
+      using (var process = Start(Path.Combine(Folder, "Sedge.exe"), home, args))
+      {
+        var output = process.StandardOutput.ReadToEnd();
+        process.WaitForExit();
+        return output;
+      }
+    }
+
+    /// <summary>
+    /// Gives the first line that the program prints, then ends it: an error leaves a message box
+    /// open.
+    /// </summary>
+    public static string FirstLine(string exe, string home, params string[] args)
+    {
+      using (var process = Start(exe, home, args))
+      {
+        var line = process.StandardOutput.ReadLine();
+        process.Kill();
+        return line;
+      }
+    }
+  }
+}
