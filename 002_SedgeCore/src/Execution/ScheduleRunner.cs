@@ -141,7 +141,7 @@ namespace Sedge.Core.Execution
     {
       // Month and day are not zero-padded, so 23 January and 3 December 2012 both give
       // "Report2012123"; the suffix below keeps such folders apart.
-      var folderName = string.Format("{0}\\Report{1}{2}{3}", Branding.AppName, DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
+      var folderName = Services.FileSystem.Path.Combine(Branding.AppName, string.Format("Report{0}{1}{2}", DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day));
       var path = Services.FileSystem.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), folderName);
 
       // The first free suffix from _01 upwards is used: with _01 and _02 taken the result is _03.

@@ -1,5 +1,4 @@
 using Sedge.Core.Configuration;
-using Sedge.Core.Extensions;
 using Sedge.UI.View;
 using Sedge.Core.Globalization.Locale;
 using Sedge.UI.ViewModel;

@@ -1,5 +1,4 @@
 using Sedge.Core.Configuration;
-using Sedge.Core.Extensions;
 using Sedge.Core.Globalization.Locale;
 using Sedge.UI.View;
 using Sedge.UI.ViewModel;

@@ -1,4 +1,3 @@
-using Sedge.Core.Extensions;
 using Sedge.Core.Globalization.Locale;
 using Sedge.UI.View;
 using Sedge.UI.ViewModel;

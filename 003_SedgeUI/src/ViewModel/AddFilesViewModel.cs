@@ -51,7 +51,7 @@ namespace Sedge.UI.ViewModel
                             files = new ReportFileList(_suite, false);
                         }
 
-                        files.AddFile(item, Core.Configuration.FileType.Error);
+                        files.AddFile(item, Core.Configuration.FileType.UserFile);
                         // Writing back is needed when the list was newly created; for an existing
                         // one it re-stores the same reference.
                         _suite.TempData[TempDataKeys.UserFilesKey] = files;

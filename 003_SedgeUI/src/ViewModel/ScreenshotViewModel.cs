@@ -7,8 +7,7 @@ using Sedge.Core.Configuration;
 using Sedge.Core.Execution;
 using Sedge.Core.Execution.ReportElements;
 using Sedge.Core.Globalization.Locale;
-using Sedge.Core.Services;
-using Sedge.Core.Services.FileSystem;
+using Sedge.Core;
 
 namespace Sedge.UI.ViewModel
 {
@@ -42,7 +41,7 @@ namespace Sedge.UI.ViewModel
 
                 // A fixed name, so each new capture overwrites the previous image and replaces the
                 // temp-data entry.
-                fileName = Path.Combine(_suite.ImagesFolder, "Screenshot.png");
+                fileName = Services.FileSystem.Path.Combine(_suite.ImagesFolder, "Screenshot.png");
                 bitmap.Save(fileName, ImageFormat.Png);
                 _suite.TempData[TempDataKeys.ScreenshotKey] = new ReportImageList(_suite,
                                                                                  String.Format(@"..\{0}\{1}",
@@ -55,7 +54,7 @@ namespace Sedge.UI.ViewModel
             {
                 // Failures are reported to the user and not rethrown; the caller still receives a
                 // bitmap.
-                Communications.Error(string.Format(Strings.MsgErrorFileSave, fileName));
+                Services.Communications.Error(string.Format(Strings.MsgErrorFileSave, fileName));
             }
             return bitmap;
         }
@@ -68,7 +67,7 @@ namespace Sedge.UI.ViewModel
                 {
                     // The finally block clears the path and temp-data entry even if the delete
                     // throws, but the exception still propagates.
-                    File.Delete(_lastImagePath);
+                    Services.FileSystem.File.Delete(_lastImagePath);
                 }
                 finally
                 {
