@@ -38,14 +38,14 @@ namespace Sedge.Core.Execution
         private void DoTheUpload(byte[] data, string strFile, BackgroundWorker worker)
         {
             const double chunkSize = 102400; // 100 Kb chunks (adjust this to your own preference)
-            // 250000 bytes gives 3 chunks (2.44 rounded up) and a remainder of 45200 bytes.
+            // 250000 bytes gives 3 chunks (2.44 rounded up), the last of them the remaining 45200 bytes.
             var numberOfChunks = Math.Ceiling(data.Length / chunkSize);
-            var remainder = data.Length % chunkSize;
+            var remainder = data.Length - (numberOfChunks - 1) * chunkSize;
             MemoryStream stream = new MemoryStream(data);
             int progress = 0;
 
             // The chunk index counts down, so index 0 is always the remainder chunk.
-            for (double i = numberOfChunks; i >= 0; i--)
+            for (double i = numberOfChunks - 1; i >= 0; i--)
             {
                 // The percentage is chunks handled so far divided by numberOfChunks.
                 worker.ReportProgress((int)((progress++ / numberOfChunks) * 100), "Uploading file to our server...");

@@ -4,8 +4,7 @@ using Sedge.Core.Configuration;
 using Sedge.Core.Execution;
 using Sedge.Core.FileSystemWrap.Utils;
 using Sedge.Core.Globalization.Locale;
-using Sedge.Core.Services;
-using Sedge.Core.Services.FileSystem;
+using Sedge.Core;
 
 namespace Sedge.UI.ViewModel
 {
@@ -80,9 +79,9 @@ namespace Sedge.UI.ViewModel
             {
                 ProgressEventUpload(100, "Done.");
             }
-            // Balances a lock taken elsewhere before SendReport; the completion handler for the
-            // build worker never unlocks.
-            ViewManager.UnlockView();
+            // Balances a lock taken elsewhere before SendReport; the build worker's completion
+            // handler releases only the lock that Start takes.
+            Services.ViewManager.UnlockView();
         }
 
         private void BackgroundWorkerUploadProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -118,23 +117,32 @@ namespace Sedge.UI.ViewModel
 
         private static void BackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // Releases the lock that Start took; the view learns that the build ended from the
+            // ProgressEvent of the last step (StepsCount).
+            Services.ViewManager.UnlockView();
         }
 
         public void Start()
         {
             // Lock the view before starting, so the view cannot start a second run; RunWorkerAsync
             // throws if the worker is already busy.
-            ViewManager.LockView(_backgroundWorker.CancelAsync);
+            Services.ViewManager.LockView(_backgroundWorker.CancelAsync);
             _backgroundWorker.RunWorkerAsync();
         }
 
         public void ViewReport()
         {
-            WebHelper.ShowHtml(Path.Combine(_suite.WorkingFolder, "index.html"));
+            WebHelper.ShowHtml(Services.FileSystem.Path.Combine(_suite.WorkingFolder, "index.html"));
         }
 
         public void SendReport()
         {
+            // A transport of the suite sends the zip itself; without one it is uploaded.
+            if (_suite.Transport != null)
+            {
+                _suite.Transport.Send(_suite, _suite.ZipFile);
+                return;
+            }
             // Throws InvalidOperationException if an upload is still running.
             _backgroundWorkerUpload.RunWorkerAsync();
         }
