@@ -4,6 +4,8 @@ using System.IO;
 using Sedge.Core;
 using Sedge.Core.FileSystemWrap;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Sedge.Tests
 {
   /// <summary>
