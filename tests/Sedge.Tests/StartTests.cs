@@ -54,5 +54,20 @@ namespace Sedge.Tests
       Assert.Equal("Invalid command line parameter(s)",
         SedgeProgram.FirstLine(Path.Combine(SedgeProgram.Folder, "Sedge.exe"), folder, "/nosuch:1"));
     }
+
+    [Fact]
+    public void AHostProgramOpensSedgeWithItsFiles()
+    {
+      var folder = SedgeProgram.NewFolder();
+
+      using (var process = SedgeProgram.Start(Path.Combine(SedgeProgram.Root, "examples", "Host", "bin", "Debug", "net48", "Host.exe"), folder, "/silent"))
+      {
+        process.WaitForExit();
+      }
+
+      var report = Directory.GetDirectories(Path.Combine(folder, "Sedge"), "Report*_01")[0];
+      Assert.StartsWith("Host started", File.ReadAllText(Path.Combine(report, "UserFiles", "host.log")));
+      Assert.Contains("<a href=\"..\\UserFiles\\host.log\">host.log</a>", File.ReadAllText(Path.Combine(report, "report.html.files", "page3.html")));
+    }
   }
 }
