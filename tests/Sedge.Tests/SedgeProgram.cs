@@ -1,8 +1,10 @@
 using System;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using Sedge.Core;
 using Sedge.Core.FileSystemWrap;
+using Sedge.Core.web;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -22,6 +24,9 @@ namespace Sedge.Tests
     {
       Services.FileSystem = new FileSystem();
       Services.StartupFolder = Folder;
+      // The logger service's setting points at the stand-in that the tests start on this machine.
+      var settings = (SettingsBase)typeof(LoggerLogicMain).Assembly.GetType("Sedge.Core.Properties.Settings").GetProperty("Default").GetValue(null);
+      settings["Sedge_Core_net_discountasp_web126_talvivik_LoggerLogicMain"] = "http://127.0.0.1:18734/LoggerService.asmx";
     }
 
     private static string FindRoot(string folder)
