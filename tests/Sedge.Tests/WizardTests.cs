@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Sedge.Core;
 using Sedge.Core.Execution;
@@ -16,6 +18,8 @@ namespace Sedge.Tests
     {
       var attached = Path.Combine(_folder, "attached.txt");
       File.WriteAllText(attached, "attached");
+      var later = Path.Combine(_folder, "later.txt");
+      File.WriteAllText(later, "later");
       var wizard = new Wizard(DefaultSuite);
 
       Assert.Equal("Welcome to Sedge reporting tool", wizard.Text("labelCaption"));
@@ -39,6 +43,11 @@ namespace Sedge.Tests
       wizard.Next();
       wizard.Do("listFiles", list => ((ListBox)list).Items.Add(attached));
       wizard.Next();
+      wizard.Click("buttonBack");
+      wizard.Click("buttonBack");
+      wizard.Next();
+      wizard.Do("listFiles", list => ((ListBox)list).Items.Add(later));
+      wizard.Next();
       wizard.Set("textFeature", "Upload");
       wizard.Next();
       wizard.WaitForReport();
@@ -53,6 +62,9 @@ namespace Sedge.Tests
       Assert.Contains("<tr><td>Feature</td><td>Upload</td></tr>", wizard.Page(2));
       Assert.Contains("<a href=\"..\\UserFiles\\attached.txt\">attached.txt</a>", wizard.Page(3));
       Assert.Equal("attached", File.ReadAllText(Path.Combine(wizard.Suite.UserFilesFolder, "attached.txt")));
+      Assert.Single(Regex.Matches(wizard.Page(3), "attached.txt</a>"));
+      Assert.Contains("<a href=\"..\\UserFiles\\later.txt\">later.txt</a>", wizard.Page(3));
+      Assert.Equal(new[] { "attached.txt", "later.txt" }, Directory.GetFiles(wizard.Suite.UserFilesFolder).Select(Path.GetFileName).OrderBy(name => name));
       Assert.True(File.Exists(wizard.Suite.ZipFile));
 
       wizard.Click("buttonCancel");

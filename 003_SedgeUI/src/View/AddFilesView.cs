@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Sedge.Core.Globalization.Locale;
@@ -8,6 +9,7 @@ using Sedge.UI.ViewModel;
 namespace Sedge.UI.View {
 	public class AddFilesView : UserControl, ITransferable {
 		private readonly AddFilesViewModel _viewModel;
+		private readonly HashSet<string> _transferred = new HashSet<string> ();
 		private Label labelFile;
 		private ListBox listFiles;
 		private Button buttonBrowse;
@@ -43,7 +45,8 @@ namespace Sedge.UI.View {
 		#region ITransferable implementation addtions
 
 		public void TransferData () {
-			_viewModel.StoreData (listFiles.Items.Cast<string> ().ToArray ());
+			// StoreData appends to the report's user files, so only files not handed on by an earlier pass go to it.
+			_viewModel.StoreData (listFiles.Items.Cast<string> ().Where (_transferred.Add).ToArray ());
 		}
 
 		#endregion
