@@ -41,6 +41,7 @@ namespace Sedge.Tests
     <Property name=""title"" value=""${{product}} report"" />
     <Property name=""skipped"" value=""x"" if-value=""${{product}}"" if-true=""empty"" />
     <RegistryProperty name=""version"" key=""HKEY_CURRENT_USER\Software\SedgeTests"" value=""Version"" />
+    <RegistryProperty name=""nameless"" key=""HKEY_CURRENT_USER\Software\SedgeTests"" />
     <CustomProperty name=""answer"" assembly=""{typeof(AnswerProperty).Assembly.Location}"" value=""Answer"">
       <Option name=""text"" value=""${{title}}!"" />
     </CustomProperty>
@@ -63,6 +64,7 @@ namespace Sedge.Tests
       </Page>
     </Group>
   </Report>
+  <Application name=""one"" caption=""Replaced"" />
   <Application name=""one"" caption=""One"">
     <Report><Group name=""a"" caption=""A""><Page name=""q"" caption=""Q"" /></Group></Report>
   </Application>
@@ -77,6 +79,8 @@ namespace Sedge.Tests
       Assert.Equal("Sedge report", suite.GetPropertyValue("title"));
       Assert.Null(suite.GetPropertyValue("skipped"));
       Assert.Equal("1.2", suite.GetPropertyValue("version"));
+      Assert.Null(suite.GetPropertyValue("nameless"));
+      Assert.Equal(string.Empty, new RegPropertyHandler(suite, @"HKEY_CURRENT_USER\Software\SedgeTests\None", "Version").GetValue());
       Assert.Equal("Sedge report!", suite.GetPropertyValue("answer"));
       Assert.Equal("Part", suite.GetPropertyValue("product"));
       Assert.Equal(new[] { "Welcome", "Collect" }, suite.Steps.Select(s => s.Name));

@@ -272,7 +272,7 @@ namespace Sedge.Core.Configuration {
 						handler = new PropertyHandler(owner, node.Attributes[ValueAttr].Value);
 					}
 				} else if (propTag.Equals(RegPropertyTag)) {
-					if (node.Attributes[KeyAttr] != null) {
+					if (node.Attributes[KeyAttr] != null && node.Attributes[ValueAttr] != null) {
 						handler = new RegPropertyHandler(owner,
 						                                 node.Attributes[KeyAttr].Value,
 						                                 node.Attributes[ValueAttr].Value);
@@ -312,17 +312,22 @@ namespace Sedge.Core.Configuration {
 				// Conditions and the application itself are evaluated with the suite as owner.
 				ReportableObject app = CreateReportableObjectFromXml<ReportableObject>(node, suite, null);
 				if (app != null) {
+					// Report groups are read before the application is added or replaces another,
+					// with the application as their owner.
+					ProcessReportNode(app, node);
 					// check name duplication
+					bool duplicated = false;
 					for (int i = 0; i < suite.Applications.Count; i++) {
 						if (suite.Applications[i].Name.Equals(app.Name)) {
 							suite.Applications[i] = app;
 							ErrorHandler.Warning(Strings.WDuplicatedAppName, app.Name);
-							return;
+							duplicated = true;
+							break;
 						}
 					}
-					// Report groups are read before the application is added, with the application
-					// as their owner.
-					ProcessReportNode(app, node);
+					if (duplicated) {
+						continue;
+					}
 					suite.Applications.Add(app);
 					if (app.Name.Equals(appName)) {
 						suite.SelectedApplication = app;

@@ -21,17 +21,18 @@ namespace Sedge.Core.Execution
             // Get length
             var numBytes = objInFile.Length;
 
-            var fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
-            // Create a BinaryReader 
-            var br = new BinaryReader(fs);
+            byte[] data;
+            using (var fs = new FileStream(filename, FileMode.Open, FileAccess.Read))
+            {
+                // Create a BinaryReader 
+                var br = new BinaryReader(fs);
 
-            // Read the file as binary into the earlier declared--now populated--data byte array
-            var data = br.ReadBytes((int)numBytes);
+                // Read the file as binary into the earlier declared--now populated--data byte array
+                data = br.ReadBytes((int)numBytes);
 
-            // Close
-            br.Close();
-            fs.Close();
-            fs.Dispose();
+                // Close
+                br.Close();
+            }
             DoTheUpload(data, strFile, worker);
         }
 

@@ -43,8 +43,8 @@ namespace Sedge.Core.FileSystemWrap
     public IDirectoryInfoWrap Parent
     {
       // Each call makes a new wrapper. At a root such as "C:\" DirectoryInfo.Parent is null, and
-      // the wrapper then holds null.
-      get { return new DirectoryInfoWrap(_directoryInfo.Parent); }
+      // so is the result.
+      get { return _directoryInfo.Parent == null ? null : new DirectoryInfoWrap(_directoryInfo.Parent); }
     }
 
     #endregion

@@ -34,15 +34,15 @@ namespace Sedge.Core.Configuration.Property
     /// <summary>
     /// Gets the value of the specified registry key and registry value.
     /// </summary>
-    /// <returns>Empty string if the registry value could not be read as a string</returns>
+    /// <returns>Empty string if the registry key is missing or the value could not be read as a string</returns>
     public string GetValue()
     {
       string result = string.Empty;
       try
       {
         // A value of another type, such as a DWORD, makes the cast throw; the warning is printed
-        // only in verbose mode and the empty string is returned.
-        result = (string)Registry.GetValue(_key, _value, string.Empty);
+        // only in verbose mode and the empty string is returned. A missing key gives null.
+        result = (string)Registry.GetValue(_key, _value, string.Empty) ?? string.Empty;
       }
       catch (Exception ex)
       {
