@@ -83,12 +83,15 @@ namespace Sedge.Tests
     }
 
     [Fact]
-    public void GoesOnWhenTheLoggerServiceIsNotThere()
+    public void TellsTheUserAndGoesOnWhenTheLoggerServiceIsNotThere()
     {
       var wizard = new Wizard(SmallSuite(string.Empty));
 
-      SendAndWait(wizard);
+      wizard.WaitForReport();
+      wizard.Click("buttonSend");
+      Wizard.WaitFor(() => wizard.Messages.Count == 1);
 
+      Assert.NotEqual("Done.", wizard.Text("labelUploadState"));
       Assert.True(wizard.Enabled("buttonNext"));
       wizard.FinishAndDelete();
     }

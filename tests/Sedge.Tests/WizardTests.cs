@@ -90,6 +90,23 @@ namespace Sedge.Tests
     }
 
     [Fact]
+    public void TellsTheUserWhenTheReportCannotBeBuilt()
+    {
+      var suite = Path.Combine(_folder, "kept.sedge");
+      File.WriteAllText(suite, "<Suite name=\"Kept\" caption=\"Kept\"><Schedule><Step name=\"Welcome\" /><Step name=\"Collect\" /></Schedule></Suite>");
+      var wizard = new Wizard(suite);
+      File.WriteAllText(wizard.Suite.ZipFile, "the zip of an earlier report");
+
+      wizard.Next();
+      Wizard.WaitFor(() => wizard.Messages.Count == 1);
+
+      Assert.Contains(Path.GetFileName(wizard.Suite.ZipFile), wizard.Messages[0]);
+      Assert.NotEqual("Report ready", wizard.Text("labelHeader"));
+      Assert.True(wizard.Enabled("buttonNext"));
+      wizard.FinishAndDelete();
+    }
+
+    [Fact]
     public void ErrorDetailsStoresTheApplicationSeverityTypeAndDescription()
     {
       var suite = Path.Combine(_folder, "details.sedge");

@@ -82,6 +82,7 @@ namespace Sedge.Core.Globalization
     public string ContactsPhone = @"Phone: ";
     public string ContactsFile = @"Attached file: ";
     public string ContactsBrowse = @"Browse...";
+    public string AddFilesCaption = @"You can add files to your report";
 
     public string TrackingInfoCaption = @"Issue tracking";
     public string TrackingInfoFeature = @"Feature:";

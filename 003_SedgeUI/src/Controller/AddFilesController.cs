@@ -6,7 +6,7 @@ using Sedge.UI.ViewModel;
 namespace Sedge.UI.Controller
 {
     /// <summary>
-    /// Controller for adding contacts.
+    /// Controller for adding files.
     /// </summary>
     class AddFilesController : SimpleControllerBase<AddFilesView>
     {
@@ -19,8 +19,8 @@ namespace Sedge.UI.Controller
 
         protected override string GetControllerCaption()
         {
-            // This controller uses the contacts caption from the localized strings as its title.
-            return Strings.ContactsCaption;
+            // Used only when the options give no caption for this step.
+            return Strings.AddFilesCaption;
         }
     }
 }

@@ -73,9 +73,13 @@ namespace Sedge.UI.ViewModel
 
         private void _backgroundWorkerUpload_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // The handler is raised on the UI thread, so subscribers may touch controls; 100 is
-            // sent even when the upload ended with an exception.
-            if (ProgressEventUpload != null)
+            // The handler is raised on the UI thread, so subscribers may touch controls; an upload
+            // that ended with an exception is shown to the user instead of 100.
+            if (e.Error != null)
+            {
+                Services.Communications.Error(e.Error.Message);
+            }
+            else if (ProgressEventUpload != null)
             {
                 ProgressEventUpload(100, "Done.");
             }
@@ -118,8 +122,12 @@ namespace Sedge.UI.ViewModel
         private static void BackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // Releases the lock that Start took; the view learns that the build ended from the
-            // ProgressEvent of the last step (StepsCount).
+            // ProgressEvent of the last step (StepsCount), and the user learns of a failed build here.
             Services.ViewManager.UnlockView();
+            if (e.Error != null)
+            {
+                Services.Communications.Error(e.Error.Message);
+            }
         }
 
         public void Start()

@@ -36,8 +36,10 @@ namespace Sedge.UI.ViewModel
             {
                 var rect = screen.Bounds;
                 bitmap = new Bitmap(rect.Width, screen.Bounds.Height, PixelFormat.Format32bppArgb);
-                Graphics graphic = Graphics.FromImage(bitmap);
-                graphic.CopyFromScreen(screen.Bounds.X, screen.Bounds.Y, 0, 0, screen.Bounds.Size, CopyPixelOperation.SourceCopy);
+                using (Graphics graphic = Graphics.FromImage(bitmap))
+                {
+                    graphic.CopyFromScreen(screen.Bounds.X, screen.Bounds.Y, 0, 0, screen.Bounds.Size, CopyPixelOperation.SourceCopy);
+                }
 
                 // A fixed name, so each new capture overwrites the previous image and replaces the
                 // temp-data entry.

@@ -51,6 +51,7 @@ namespace Sedge.Core.Globalization.Locale
     public static string ContactsPhone { get { return Texts.ContactsPhone; } }
     public static string ContactsFile { get { return Texts.ContactsFile; } }
     public static string ContactsBrowse { get { return Texts.ContactsBrowse; } }
+    public static string AddFilesCaption { get { return Texts.AddFilesCaption; } }
     public static string TrackingInfoCaption { get { return Texts.TrackingInfoCaption; } }
     public static string TrackingInfoFeature { get { return Texts.TrackingInfoFeature; } }
     public static string TrackingInfoStory { get { return Texts.TrackingInfoStory; } }
