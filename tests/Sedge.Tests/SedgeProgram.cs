@@ -17,7 +17,7 @@ namespace Sedge.Tests
   public static class SedgeProgram
   {
     public static readonly string Root = FindRoot(AppDomain.CurrentDomain.BaseDirectory);
-    public static readonly string Folder = Path.Combine(Root, "001_Sedge", "bin", "Debug", "net48");
+    public static readonly string Folder = Path.Combine(Root, "Sedge", "bin", "Debug", "net48");
     public static readonly string Stubs = Path.Combine(Root, "stubs", "bin");
 
     static SedgeProgram()
@@ -31,7 +31,7 @@ namespace Sedge.Tests
 
     private static string FindRoot(string folder)
     {
-      return Directory.Exists(Path.Combine(folder, "001_Sedge")) ? folder : FindRoot(Path.GetDirectoryName(folder.TrimEnd('/')));
+      return File.Exists(Path.Combine(folder, "Sedge", "Sedge.csproj")) ? folder : FindRoot(Path.GetDirectoryName(folder.TrimEnd('/')));
     }
 
     public static string NewFolder()
