@@ -24,8 +24,8 @@ namespace Sedge
             Services.StartupFolder = Application.StartupPath;
 
             try {
-                Bootstrapper b = new Bootstrapper();
-                b.Run(null, out _);
+                Bootstrapper bootstrapper = new Bootstrapper();
+                bootstrapper.Run(null, out _);
             } catch( SedgeExceptionBase ex ) {
                 // Only core startup failures are shown; any other exception propagates out of
                 // Main.

@@ -99,9 +99,7 @@ namespace Sedge.Core.Configuration {
 		/// non-empty value replaces them.
 		/// </summary>
 		public static T CreateReportableObjectFromXml<T>(XmlNode xmlNode, ReportableObject parent, IDictionary<string, string> predefProp) where T : ReportableObject, new() {
-			T result;
-			T obj = new T {Parent = parent};
-			result = obj;
+			T result = new T {Parent = parent};
 
 			// Process Name property
 			if (xmlNode.Attributes[NameAttr] != null) {

@@ -50,12 +50,11 @@ namespace Sedge.Core.Execution
             {
                 // The percentage is chunks handled so far divided by numberOfChunks.
                 worker.ReportProgress((int)((progress++ / numberOfChunks) * 100), "Uploading file to our server...");
-                var cs = (i == 0) ? remainder : chunkSize;
-                byte[] chunk = new byte[(int)cs];
-                for (int j = 0; j < cs; j++)
+                var size = (i == 0) ? remainder : chunkSize;
+                byte[] chunk = new byte[(int)size];
+                for (int j = 0; j < size; j++)
                 {
-                    int n = stream.ReadByte();
-                    chunk[j] = (byte)n;
+                    chunk[j] = (byte)stream.ReadByte();
                 }
 
                 // Generate the MD5 Checksum

@@ -120,17 +120,16 @@ namespace Sedge.Core.Execution
     /// <summary>
     /// Returns the full path.
     /// </summary>
-    /// <param name="testPath">The test path.</param>
+    /// <param name="path">The path.</param>
     /// <returns>the full path.</returns>
-    private static string ReturnFullPath(string testPath)
+    private static string ReturnFullPath(string path)
     {
-      if (string.IsNullOrEmpty(testPath))
+      if (string.IsNullOrEmpty(path))
       {
-        testPath = ".";
+        path = ".";
       }
 
-      var result = Services.FileSystem.Path.GetFullPath(testPath);
-      return result;
+      return Services.FileSystem.Path.GetFullPath(path);
     }
 
     /// <summary>

@@ -97,8 +97,7 @@ namespace Sedge.UI.Controller
 
         protected virtual void OnTransferData()
         {
-            var dataView = StepView;
-            dataView.TransferData();
+            StepView.TransferData();
         }
 
         protected virtual bool OnEnterStep(bool fromPrev)

@@ -43,7 +43,7 @@ namespace Sedge.UI.View {
 
 			labelDescription.Text = Strings.DetailsDescription;
 			linkExample.Text = Strings.DetailsExample;
-			linkExample.Visible = _viewModel.CanShowExaple ();
+			linkExample.Visible = _viewModel.CanShowExample ();
 
 			string application;
 			comboApp.Items.AddRange (_viewModel.GetApplications (out application).ToArray ());

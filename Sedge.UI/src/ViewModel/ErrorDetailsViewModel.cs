@@ -52,7 +52,7 @@ namespace Sedge.UI.ViewModel
             return ret;
         }
 
-        public bool CanShowExaple()
+        public bool CanShowExample()
         {
             return !string.IsNullOrEmpty(_options.Example());
         }

@@ -30,22 +30,22 @@ namespace Sedge.UI.ViewModel
 
         public void StoreData(string[] description)
         {
-            var gerpData = new ReportTable(_suite);
+            var details = new ReportTable(_suite);
 
             if (_suite.SelectedApplication != null)
             {
-                gerpData.AddRow(
+                details.AddRow(
                     TemplateStrings.ReportApplication,
                     _suite.SelectedApplication.Caption);
             }
 
-            gerpData.AddRow(
+            details.AddRow(
                 TemplateStrings.ReportDescription,
                 HtmlHelper.ArrayToBreakedString(description));
 
             // Writes under the same key as the detailed view model, so whichever step stores last
             // replaces the other's table.
-            _suite.TempData[TempDataKeys.ReportDetailsKey] = gerpData;
+            _suite.TempData[TempDataKeys.ReportDetailsKey] = details;
         }
     }
 }

@@ -34,8 +34,7 @@ namespace Sedge.UI.ViewModel
             var fileName = string.Empty;
             try
             {
-                var rect = screen.Bounds;
-                bitmap = new Bitmap(rect.Width, screen.Bounds.Height, PixelFormat.Format32bppArgb);
+                bitmap = new Bitmap(screen.Bounds.Width, screen.Bounds.Height, PixelFormat.Format32bppArgb);
                 using (Graphics graphic = Graphics.FromImage(bitmap))
                 {
                     graphic.CopyFromScreen(screen.Bounds.X, screen.Bounds.Y, 0, 0, screen.Bounds.Size, CopyPixelOperation.SourceCopy);

@@ -34,9 +34,9 @@ namespace Sedge.Core.Configuration.Property
             var value = string.Empty;
             // The type lookup and creation run again on every call. Any failure gives an empty
             // string.
-            var ci = TypeActivator.Activate<ICustomProperty>(_assembly, _className);
-            if (ci != null)
-                value = ci.GetValue(_options);
+            var customProperty = TypeActivator.Activate<ICustomProperty>(_assembly, _className);
+            if (customProperty != null)
+                value = customProperty.GetValue(_options);
 
             return value;
         }

@@ -29,9 +29,9 @@ namespace Sedge.Core.Configuration.Report
     public List<IReportElement> GetReportElements()
     {
       var tableSystem = GetSystemTable();
-      var tableProcesor = GetProcessorTable();
+      var tableProcessor = GetProcessorTable();
       // Order is fixed: the system table, then the processor table, then one table per drive.
-      var result = new List<IReportElement> {tableSystem, tableProcesor};
+      var result = new List<IReportElement> {tableSystem, tableProcessor};
       var drives = GetDrives();
       result.AddRange(drives);
 

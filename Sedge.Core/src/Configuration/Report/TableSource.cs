@@ -21,12 +21,12 @@ namespace Sedge.Core.Configuration.Report
             if (Options == null)
                 return new List<IReportElement>();
 
-            var rt = new ReportTable(_suite) { Header = Caption };
+            var table = new ReportTable(_suite) { Header = Caption };
 
             foreach (var option in Options.OptionsDictionary)
-                rt.AddRow(PropertyResolver.ResolveValue(_suite, option.Key), option.Value);
+                table.AddRow(PropertyResolver.ResolveValue(_suite, option.Key), option.Value);
 
-            return new List<IReportElement> { rt };
+            return new List<IReportElement> { table };
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Sedge.Core.FileSystemWrap.Utils
         /// </summary>
         public static T Activate<T>(string assemblyFile, string name) where T : class
         {
-            T fi = default(T);
+            T result = default(T);
 
             try
             {
@@ -22,26 +22,26 @@ namespace Sedge.Core.FileSystemWrap.Utils
                     : Assembly.LoadFile(assemblyFile);
 
                 Type type = null;
-                foreach (var ti in assembly.GetTypes())
+                foreach (var candidate in assembly.GetTypes())
                 {
                     // This is a substring match, so the first type in GetTypes order whose name
                     // contains the text wins.
-                    if (ti.Name.Contains(name))
+                    if (candidate.Name.Contains(name))
                     {
-                        type = ti;
+                        type = candidate;
                         break;
                     }
                 }
 
                 if (type != null && typeof(T).IsAssignableFrom(type)) // check if type implements T
-                    fi = Activator.CreateInstance(type) as T;
+                    result = Activator.CreateInstance(type) as T;
             }
             catch (Exception ex)
             {
                 ErrorHandler.Warning(ex.Message);
             }
 
-            return fi;
+            return result;
         }
     }
 }
